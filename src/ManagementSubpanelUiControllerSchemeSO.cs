@@ -1,6 +1,5 @@
 using ElleLia.Core.UI.Logic;
 using ElleLia.Core.UI.Presentation;
-using ElleLia.VF.Settlement.Summary;
 using ElleLia.VF.Settlement.Summary.Presentation;
 using ElleLia.VF.UI.Presentation;
 using UnityEngine;
