@@ -602,6 +602,7 @@ namespace ElleLia.VF.Management.Presentation
                 
                 ILootableObjectManager firstController = null;
                 float chestsWeight = 0.0f;
+                HashSet<Inventory> countedInventories = new HashSet<Inventory>();
                 
                 foreach (FunctionalObject functionalObject in p_construction.Site.FunctionalObjects)
                 {
@@ -611,10 +612,9 @@ namespace ElleLia.VF.Management.Presentation
                         if (lootable != null)
                         {
                             // The first lootable found is stored apart, and only later lootables
-                            // whose inventory differs from it are summed here. Its own weight is
-                            // added once at the end. A later lootable that shares another later
-                            // one's inventory is still counted again.
-                            if (firstController != null && firstController.Inventory != lootable.Inventory)
+                            // whose inventory differs from it are summed here, each inventory once.
+                            // Its own weight is added once at the end.
+                            if (firstController != null && firstController.Inventory != lootable.Inventory && countedInventories.Add(lootable.Inventory))
                             {
                                 chestsWeight += lootable.Inventory.TotalWeight;
                             }

@@ -69,11 +69,12 @@ namespace Stubs
             GameObject details = elements[7].gameObject;
             Text(details, "Worker_Skill_Text");
             Details(Group(details, "House_Group"), "House_Details_Controller", SettlerEntry(), ConstructionType.House);
-            Details(Group(details, "Workplace_Group"), "Workplace_Details_Controller", Entry<SettlementSummaryWorkerReferences>("Name", "Home", "Profession", "Health", "Happiness").gameObject,
+            GameObject workplace = Group(details, "Workplace_Group");
+            Details(workplace, "Workplace_Details_Controller", Entry<SettlementSummaryWorkerReferences>("Name", "Home", "Profession", "Health", "Happiness").gameObject,
                 ConstructionType.Extraction, ConstructionType.Production, ConstructionType.Agriculture, ConstructionType.Breeding);
-            Details(Group(details, "Crops_Group"), "Crops_Details_Controller",
+            Details(Group(workplace, "Crops_Group"), "Crops_Details_Controller",
                 Entry<SettlementSummaryFarmingBuildingReferences>("Name", "FieldCount", "FieldsGrowing", "FieldsReady", "FieldsDecayed", "EndAmount").gameObject, ConstructionType.Agriculture);
-            Details(Group(details, "Breeding_Group"), "Breeding_Details_Controller", BreedingEntry(), ConstructionType.Breeding);
+            Details(Group(workplace, "Breeding_Group"), "Breeding_Details_Controller", BreedingEntry(), ConstructionType.Breeding);
             GameObject military = Group(details, "Military_Group");
             GameObject warriors = Details(military, "Military_Details_Controller",
                 Entry<SettlementSummaryWarriorReferences>("Name", "Rank", "Health", "Attack", "Defence", "Salary").gameObject, ConstructionType.Military);
