@@ -50,14 +50,14 @@ namespace ManagementExample
                 controller.OnUpdate();
             });
             Step("Click the Settlers tab", () => Click("Settlers_Tab_Button"));
-            Step("Hover the first settler", () => Hover<SettlementSummarySettlerReferences>(ManagementPanelAssets.SettlerList(_panel)[0].gameObject));
-            Step("Hover the second settler", () => Hover<SettlementSummarySettlerReferences>(ManagementPanelAssets.SettlerList(_panel)[1].gameObject));
+            Step("Hover the first settler", () => Hover(ManagementPanelAssets.SettlerList(_panel)[0].gameObject));
+            Step("Hover the second settler", () => Hover(ManagementPanelAssets.SettlerList(_panel)[1].gameObject));
             Step("Click the Home sorting label", () => Click("Sort_Home"));
             Step("Click the Buildings tab", () => Click("Buildings_Tab_Button"));
             foreach (string category in new[] { "Houses_Ref", "Extraction_Ref", "Agriculture_Ref", "Breeding_Ref", "Military_Ref", "Storages_Ref" })
             {
                 GameObject entry = ManagementPanelAssets.Find<PanelElement>(_panel, category).RuntimeElements[0];
-                Step($"Hover {ManagementPanelAssets.Texts(entry).Split(" | ")[0]}", () => Hover<SettlementSummaryBuildingReferences>(entry));
+                Step($"Hover {ManagementPanelAssets.Texts(entry).Split(" | ")[0]}", () => Hover(entry));
             }
             Step("A minute passes (the raid has 134 minutes left)", () =>
             {
@@ -83,24 +83,17 @@ namespace ManagementExample
         private static ExpeditionController FillScene()
         {
             string[] levels = { "Miserable", "Unhappy", "Content", "Happy", "Joyful" };
-            for (int i = 0; i < levels.Length; i++)
-            {
-                Scene.Happiness.Config.HappinessLevels.Add(new HappinessLevel { Name = levels[i], Range = new Vector2(-100 + 40 * i, -61 + 40 * i) });
-            }
+            Scene.Happiness.Config.HappinessLevels.AddRange(levels.Select((x, i) => new HappinessLevel { Name = x, Range = new Vector2(-100 + 40 * i, -61 + 40 * i) }));
 
             HouseObjectManager playerHouse = new HouseObjectManager { SettlersController = { MaxSettlerCount = 4 } };
             HouseObjectManager longhouse = new HouseObjectManager { SettlersController = { MaxSettlerCount = 6 } };
-            WorkplaceBuildingManager lumberCamp = Workplace(new WorkplaceBuildingManager(), "Woodcutter", "Strength", 2, 0.8734f);
-            WorkplaceBuildingManager smithy = Workplace(new WorkplaceBuildingManager(), "Smith", "Perception", 1, 0.5f);
-            FarmshedObjectManager farm = Workplace(new FarmshedObjectManager(), "Farmer", "Endurance", 3, 1.0f);
-            HusbandryObjectManager pasture = Workplace(new HusbandryObjectManager(), "Herder", "Agility", 2, 0.25f);
             Scene.Settlement.PlayerHouse = playerHouse;
             Scene.AddConstruction(ConstructionType.House, "Chieftain's hall", playerHouse);
             Scene.AddConstruction(ConstructionType.House, "Longhouse", longhouse);
-            Scene.AddConstruction(ConstructionType.Extraction, "Lumber camp", lumberCamp);
-            Scene.AddConstruction(ConstructionType.Production, "Smithy", smithy);
-            Scene.AddConstruction(ConstructionType.Agriculture, "Farm", farm);
-            Scene.AddConstruction(ConstructionType.Breeding, "Pasture", pasture);
+            WorkplaceBuildingManager lumberCamp = Workplace(ConstructionType.Extraction, "Lumber camp", new WorkplaceBuildingManager(), "Strength", 2, 0.8734f);
+            WorkplaceBuildingManager smithy = Workplace(ConstructionType.Production, "Smithy", new WorkplaceBuildingManager(), "Perception", 1, 0.5f);
+            FarmshedObjectManager farm = Workplace(ConstructionType.Agriculture, "Farm", new FarmshedObjectManager(), "Endurance", 3, 1.0f);
+            HusbandryObjectManager pasture = Workplace(ConstructionType.Breeding, "Pasture", new HusbandryObjectManager(), "Agility", 2, 0.25f);
             Scene.AddConstruction(ConstructionType.Military, "Barracks", new BuildingObjectManager());
             IConstruction storehouse = Scene.AddConstruction(ConstructionType.Storage, "Storehouse", new BuildingObjectManager());
             Scene.AddLootable(storehouse, new Inventory { TotalWeight = 42.5f });
@@ -116,18 +109,11 @@ namespace ManagementExample
 
             AgricultureSchemeSO barley = new AgricultureSchemeSO { Name = "Barley", StageConfigs = { new AgricultureGrowthStageConfigSO { CropsAmount = 4 } } };
             AgricultureSchemeSO flax = new AgricultureSchemeSO { Name = "Flax", StageConfigs = { new AgricultureGrowthStageConfigSO { CropsAmount = 2 } } };
-            foreach ((AgricultureSchemeSO scheme, FieldGrowthState state) in new[] { (barley, FieldGrowthState.Growing), (barley, FieldGrowthState.Grown), (barley, FieldGrowthState.Spoiled),
-                         (flax, FieldGrowthState.Growing), (flax, FieldGrowthState.Growing), (null, FieldGrowthState.Growing) })
-            {
-                farm.FieldsController.Fields.Add(new AgricultureInteractableManager { CurrentScheme = scheme, State = state });
-            }
+            farm.FieldsController.Fields.AddRange(new[] { barley, barley, barley, flax, flax, null }.Select((x, i) => new AgricultureInteractableManager { CurrentScheme = x, State = (FieldGrowthState)(i % 3) }));
 
             AnimalSchemeSO sheep = new AnimalSchemeSO { Name = "Sheep", RequiresFeeding = true, FeedAmount = 2, RenewableResources = { Item(1, 2), Item(3, 3) } };
             AnimalSchemeSO hens = new AnimalSchemeSO { Name = "Hens", RequiresFeeding = false, RenewableResources = { Item(1, 1) } };
-            foreach (AnimalSchemeSO scheme in new[] { sheep, sheep, sheep, hens, hens })
-            {
-                pasture.Animals.Add(new AnimalObjectManager { Data = { Scheme = scheme } });
-            }
+            pasture.Animals.AddRange(new[] { sheep, sheep, sheep, hens, hens }.Select(x => new AnimalObjectManager { Data = { Scheme = x } }));
 
             WarriorController huscarl = new WarriorController { Settler = bjorn, Level = 3, Rank = new WarriorRank { Name = "Huscarl", Wage = 5 }, PowerPoints = 12, DefencePoints = 8 };
             WarriorController recruit = new WarriorController { Settler = cyra, Level = 1, Rank = new WarriorRank { Name = "Recruit", Wage = 2 }, PowerPoints = 6, DefencePoints = 3 };
@@ -145,9 +131,10 @@ namespace ManagementExample
             return raid;
         }
 
-        private static T Workplace<T>(T p_workplace, string p_profession, string p_attribute, int p_capacity, float p_efficiency) where T : WorkplaceBuildingManager
+        private static T Workplace<T>(ConstructionType p_type, string p_name, T p_workplace, string p_attribute, int p_capacity, float p_efficiency) where T : WorkplaceBuildingManager
         {
-            p_workplace.SettlersProfession = new SettlerProfessionSO { Name = p_profession, Attribiute = Scene.Attribute(p_attribute) };
+            Scene.AddConstruction(p_type, p_name, p_workplace);
+            p_workplace.SettlersProfession = new SettlerProfessionSO { Name = $"{p_name} worker", Attribiute = Scene.Attribute(p_attribute) };
             p_workplace.SettlersController.MaxSettlerCount = p_capacity;
             p_workplace.EfficiencyController.Efficiency = p_efficiency;
             return p_workplace;
@@ -176,9 +163,9 @@ namespace ManagementExample
             ManagementPanelAssets.Find<Button>(_panel, p_button).onClick.Invoke();
         }
 
-        private static void Hover<T>(GameObject p_entry) where T : UnityEngine.EventSystems.IPointerEnterHandler
+        private static void Hover(GameObject p_entry)
         {
-            p_entry.GetComponent<T>().OnPointerEnter(null);
+            p_entry.GetComponent<UnityEngine.EventSystems.IPointerEnterHandler>().OnPointerEnter(null);
         }
 
         private static void Step(string p_title, Action p_step)
