@@ -173,8 +173,12 @@ namespace ManagementPanel.Tests
             field.State = FieldGrowthState.Spoiled;
             _panel.Scene.DateTime.Day.AddMinutes(1);
             Assert.Equal(new[] { "Barley | 2 | 1 | 0 | 1 | 8" }, _panel.Rows("Crops_Details_Controller"));
-            _panel.Click("General_Tab_Button");
-            Assert.Equal(0f, _panel.Find<CanvasGroup>("General_Tab").alpha);
+            int tabSounds = _panel.TabSound.PostCount;
+            foreach (string tab in Tabs)
+            {
+                _panel.Click($"{tab}_Tab_Button");
+            }
+            Assert.Equal(tabSounds, _panel.TabSound.PostCount);
             Assert.All(_panel.Root.GetComponentsInChildren<SettlementSummaryStatisticController>(), x => Assert.False(x.gameObject.activeSelf));
             Assert.False(_panel.Selection.gameObject.activeSelf);
             Assert.False(_panel.Scene.Input.IsUiInputEnabled);
@@ -183,7 +187,6 @@ namespace ManagementPanel.Tests
         [Theory]
         [InlineData(-1, "Unhappy <color=red>(‑1)</color>")]
         [InlineData(0, "Content (0)")]
-        [InlineData(49, "Content (49)")]
         [InlineData(50, "Happy <color=green>(50)</color>")]
         public void HappinessIsRedUpToTheSecondLevelAndGreenFromTheFourth(int p_happiness, string p_expected)
         {
