@@ -52,6 +52,7 @@ namespace ManagementExample
             Step("Click the Settlers tab", () => Click("Settlers_Tab_Button"));
             Step("Hover the first settler", () => Hover(ManagementPanelAssets.SettlerList(_panel)[0].gameObject));
             Step("Hover the second settler", () => Hover(ManagementPanelAssets.SettlerList(_panel)[1].gameObject));
+            Step("Click the second settler", () => ManagementPanelAssets.SettlerList(_panel)[1].GetComponent<Button>().onClick.Invoke());
             Step("Click the Home sorting label", () => Click("Sort_Home"));
             Step("Click the Buildings tab", () => Click("Buildings_Tab_Button"));
             foreach (string category in new[] { "Houses_Ref", "Extraction_Ref", "Agriculture_Ref", "Breeding_Ref", "Military_Ref", "Storages_Ref" })
@@ -59,6 +60,7 @@ namespace ManagementExample
                 GameObject entry = ManagementPanelAssets.Find<PanelElement>(_panel, category).RuntimeElements[0];
                 Step($"Hover {ManagementPanelAssets.Texts(entry).Split(" | ")[0]}", () => Hover(entry));
             }
+            Step("Click Storehouse", () => ManagementPanelAssets.Find<PanelElement>(_panel, "Storages_Ref").RuntimeElements[0].GetComponent<Button>().onClick.Invoke());
             Step("A minute passes (the raid has 134 minutes left)", () =>
             {
                 raid.Time = 134;

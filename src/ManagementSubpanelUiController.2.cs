@@ -274,12 +274,13 @@ namespace ElleLia.VF.Management.Presentation
                     SetSettlerEntryValues(se, settlerRef);
                     settlerRef.CurrentSettler = se;
                     
-                    // Only the highlight and sound change on click. Details and _selectedSettler
+                    // A click moves the highlight and _selectedSettler and plays the sound. Details
                     // are updated through OnSettlerEntryEnter.
                     settlerRef.Button.onClick.AddListener(() =>
                     {
                         _selectedSettler?.DeselectButton();
                         settlerRef.SelectButton();
+                        _selectedSettler = settlerRef;
                         _sfxCollection.SettlerButtonSFX?.Post(_currentCamera.gameObject);
                     });
                     settlerRef.OnSettlerEntryEnter += ShowSettlerDetails;
@@ -310,7 +311,6 @@ namespace ElleLia.VF.Management.Presentation
             
             private void ShowSettlerDetails(SettlementSummarySettlerReferences p_refs)
             {
-                _selectedSettler = p_refs;
                 _settlersRightPanel.alpha = 1;
                 _settlersRightPanelName.text = p_refs.CurrentSettler.BaseInfo.Name;
 
@@ -332,31 +332,31 @@ namespace ElleLia.VF.Management.Presentation
                             break;
                         case SettlementSummaryAttributeType.Strength:
                             attributeController.Value.text =
-                                _selectedSettler.CurrentSettler.Attributes
+                                p_refs.CurrentSettler.Attributes
                                     .GetAttributeLevel(settlerAttributes.GetElementByID(StrenghtAttributeID))
                                     .ToString();
                             break;
                         case SettlementSummaryAttributeType.Skill:
                             attributeController.Value.text =
-                                _selectedSettler.CurrentSettler.Attributes
+                                p_refs.CurrentSettler.Attributes
                                     .GetAttributeLevel(settlerAttributes.GetElementByID(IntelligenceAttributeID))
                                     .ToString();
                             break;
                         case SettlementSummaryAttributeType.Perception:
                             attributeController.Value.text =
-                                _selectedSettler.CurrentSettler.Attributes
+                                p_refs.CurrentSettler.Attributes
                                     .GetAttributeLevel(settlerAttributes.GetElementByID(PerceptionAttributeID))
                                     .ToString();
                             break;
                         case SettlementSummaryAttributeType.Agility:
                             attributeController.Value.text =
-                                _selectedSettler.CurrentSettler.Attributes
+                                p_refs.CurrentSettler.Attributes
                                     .GetAttributeLevel(settlerAttributes.GetElementByID(AgilityAttributeID))
                                     .ToString();
                             break;
                         case SettlementSummaryAttributeType.Endurance:
                             attributeController.Value.text =
-                                _selectedSettler.CurrentSettler.Attributes
+                                p_refs.CurrentSettler.Attributes
                                     .GetAttributeLevel(settlerAttributes.GetElementByID(EndurancetAttributeID))
                                     .ToString();
                             break;
@@ -575,6 +575,7 @@ namespace ElleLia.VF.Management.Presentation
                     {
                         _selectedBuilding?.DeselectButton();
                         constructionEntry.SelectButton();
+                        _selectedBuilding = constructionEntry;
                         _sfxCollection.BuildingButtonSFX?.Post(_currentCamera.gameObject);
                     });
                     constructionEntry.OnBuildingEntryEnter += ShowBuildingDetails;
@@ -649,7 +650,6 @@ namespace ElleLia.VF.Management.Presentation
 
             private void ShowBuildingDetails(SettlementSummaryBuildingReferences p_buildingRefs)
             {
-                _selectedBuilding = p_buildingRefs;
                 _buildingsRightPanel.alpha = 1;
                 // A type may belong to several detail controllers. All matching groups become
                 // visible, but only the first matching branch fills its content.

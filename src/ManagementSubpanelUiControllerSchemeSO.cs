@@ -34,9 +34,8 @@ namespace ElleLia.VF.Management.Presentation
         private SettlementSummaryUiSFXCollection _sfxCollection;
         public override PanelController CreatePanelController(ref PanelControllerBaseData p_baseData)
         {
-            // Arguments are matched by position, not by name: the homeless text fills the base's
-            // growth slot and the no-profession text fills the secondary-professions slot.
-            // Reordering these fields here changes which label appears where.
+            // Arguments are matched by position, not by name: reordering these fields here
+            // changes which label appears where.
             return new ManagementSubpanelUiController(ref p_baseData, _statisticsData, _homelessText, _noProfessionText, _maleText, _femaleText, _healthyText, _sickText, _verySickText, _sfxCollection);
         }
     }

@@ -80,7 +80,10 @@ namespace ManagementPanel.Tests
             Assert.Equal(new[] { false, true, true }, list.Select(x => x.GetComponent<Button>().interactable));
             list[2].GetComponent<Button>().onClick.Invoke();
             Assert.Equal(new[] { true, true, false }, list.Select(x => x.GetComponent<Button>().interactable));
-            Assert.Equal(1, _panel.SettlerSound.PostCount);
+            _panel.HoverSettler(1);
+            list[1].GetComponent<Button>().onClick.Invoke();
+            Assert.Equal(new[] { true, false, true }, list.Select(x => x.GetComponent<Button>().interactable));
+            Assert.Equal(2, _panel.SettlerSound.PostCount);
             _panel.Click("Sort_Name");
             Assert.Equal(new[] { "Cyra", "Bo", "Ana" }, ManagementPanelAssets.SettlerList(_panel.Root).Select(x => x.GetComponent<SettlementSummarySettlerReferences>().Name.text));
         }
@@ -109,7 +112,7 @@ namespace ManagementPanel.Tests
         }
 
         [Fact]
-        public void BuildingsTabListsEachCategoryWithItsFigures()
+        public void BuildingsTabListsEachCategoryWithItsFiguresAndAClickMovesTheSelection()
         {
             _panel.Scene.AddSettler("Ana", 60, _panel.House);
             WorkplaceBuildingManager mine = new WorkplaceBuildingManager { SettlersController = { MaxSettlerCount = 2 }, EfficiencyController = { Efficiency = 0.8734f } };
@@ -121,7 +124,11 @@ namespace ManagementPanel.Tests
             Assert.Equal(new[] { "Mine | 1/2 | Content | - | 87.3%" }, _panel.Rows("Extraction_Ref"));
             Assert.Equal(new[] { "Store | - | - | 7.5 | " }, _panel.Rows("Storages_Ref"));
             Assert.Empty(_panel.Rows("Production_Ref"));
-            Assert.False(_panel.Find<PanelElement>("Houses_Ref").RuntimeElements[0].GetComponent<Button>().interactable);
+            Button[] entries = new[] { "Houses_Ref", "Storages_Ref" }.Select(x => _panel.Find<PanelElement>(x).RuntimeElements[0].GetComponent<Button>()).ToArray();
+            Assert.Equal(new[] { false, true }, entries.Select(x => x.interactable));
+            _panel.HoverBuilding("Storages_Ref");
+            entries[1].onClick.Invoke();
+            Assert.Equal(new[] { true, false }, entries.Select(x => x.interactable));
         }
 
         [Fact]
