@@ -31,7 +31,7 @@ namespace ElleLia.VF.Management.Presentation
 {
     public partial class ManagementSubpanelUiController : SubpanelUIController
     {
-        private static UintID StrenghtAttributeID => new UintID(1572867u);
+        private static UintID StrengthAttributeID => new UintID(1572867u);
 
         private static UintID IntelligenceAttributeID => new UintID(1572866u);
 
@@ -39,7 +39,7 @@ namespace ElleLia.VF.Management.Presentation
 
         private static UintID AgilityAttributeID => new UintID(1572865u);
 
-        private static UintID EndurancetAttributeID => new UintID(1572864u);
+        private static UintID EnduranceAttributeID => new UintID(1572864u);
         
         public ManagementSubpanelUiController(ref PanelControllerBaseData p_baseData, SettlementSummaryStatisticsData p_statisticsData, LocalizedString p_homelessText, LocalizedString p_noProfessionText, LocalizedString p_maleText, LocalizedString p_femaleText, LocalizedString p_healthyText, LocalizedString p_sickText, LocalizedString p_verySickText, SettlementSummaryUiSFXCollection p_sfxCollection) : base(ref p_baseData)
         {
@@ -333,7 +333,7 @@ namespace ElleLia.VF.Management.Presentation
                         case SettlementSummaryAttributeType.Strength:
                             attributeController.Value.text =
                                 p_refs.CurrentSettler.Attributes
-                                    .GetAttributeLevel(settlerAttributes.GetElementByID(StrenghtAttributeID))
+                                    .GetAttributeLevel(settlerAttributes.GetElementByID(StrengthAttributeID))
                                     .ToString();
                             break;
                         case SettlementSummaryAttributeType.Skill:
@@ -357,7 +357,7 @@ namespace ElleLia.VF.Management.Presentation
                         case SettlementSummaryAttributeType.Endurance:
                             attributeController.Value.text =
                                 p_refs.CurrentSettler.Attributes
-                                    .GetAttributeLevel(settlerAttributes.GetElementByID(EndurancetAttributeID))
+                                    .GetAttributeLevel(settlerAttributes.GetElementByID(EnduranceAttributeID))
                                     .ToString();
                             break;
                         case SettlementSummaryAttributeType.Happiness:
