@@ -267,12 +267,12 @@ namespace ElleLia.VF.Management.Presentation
                 _selectedSettler = null;
                 // Settlers flagged as travelling are left out of the list. The warrior capacity
                 // count in LoadTab uses the same filter.
-                foreach (ISettlerAiManager se in _settlementSceneManager.Settlers.AliveSettlers.Where(x =>
+                foreach (ISettlerAiManager settler in _settlementSceneManager.Settlers.AliveSettlers.Where(x =>
                              !x.Flags.HasFlag(SettlerFlags.Travelling)))
                 {
                     SettlementSummarySettlerReferences settlerRef = _settlersTabContent.AddRuntimeElement().GetComponent<SettlementSummarySettlerReferences>();
-                    SetSettlerEntryValues(se, settlerRef);
-                    settlerRef.CurrentSettler = se;
+                    SetSettlerEntryValues(settler, settlerRef);
+                    settlerRef.CurrentSettler = settler;
                     
                     // A click moves the highlight and _selectedSettler and plays the sound. Details
                     // are updated through OnSettlerEntryEnter.
@@ -404,8 +404,8 @@ namespace ElleLia.VF.Management.Presentation
                             // which rounds to 4 because Mathf.RoundToInt rounds halves to even.
                             // With zero objects the float division gives infinity or NaN instead
                             // of throwing.
-                            float totalAverageProtection = _raidsSceneManager.Warriors.Sum(x => x.PowerPoints);
-                            int averageProtection = Mathf.RoundToInt(totalAverageProtection / _settlementAiSceneManager.Objects.Count);
+                            float totalProtection = _raidsSceneManager.Warriors.Sum(x => x.PowerPoints);
+                            int averageProtection = Mathf.RoundToInt(totalProtection / _settlementAiSceneManager.Objects.Count);
                             // Chosen the same way as the faith level: the highest threshold that
                             // does not exceed averageProtection, or the default when none
                             // qualifies.
@@ -515,12 +515,12 @@ namespace ElleLia.VF.Management.Presentation
                     // and capacity set here.
                     if (construction.Implementer is IWorkplaceSettlersControllable workplace)
                     {
-                        // An 'as' cast: if the controller is some other type, workplaces is null
-                        // and the loop below throws.
-                        WorkplaceSettlersController workplaces = workplace.SettlersController as WorkplaceSettlersController;
+                        // An 'as' cast: if the controller is some other type,
+                        // workplaceSettlersController is null and the loop below throws.
+                        WorkplaceSettlersController workplaceSettlersController = workplace.SettlersController as WorkplaceSettlersController;
 
                         settlers = new List<ISettlerAiManager>();
-                        foreach(WorkplaceAiManager settler in workplaces.Settlers)
+                        foreach(WorkplaceAiManager settler in workplaceSettlersController.Settlers)
                         {
                             settlers.Add(settler.Settler);
                         }
@@ -528,11 +528,11 @@ namespace ElleLia.VF.Management.Presentation
 
                         SetupWorkerEfficiency(construction.Implementer, constructionEntry);
                     }
-                    if (construction.Implementer is ISettlersControllable settler2)
+                    if (construction.Implementer is ISettlersControllable settlersControllable)
                     {
                         settlers = new List<ISettlerAiManager>();
-                        settlers.AddRange(settler2.SettlersController.Settlers);
-                        settlerCapacity = settler2.SettlersController.MaxSettlerCount;
+                        settlers.AddRange(settlersControllable.SettlersController.Settlers);
+                        settlerCapacity = settlersControllable.SettlersController.MaxSettlerCount;
                     }
                     constructionEntry.Settlers = settlers;
                     
@@ -674,10 +674,10 @@ namespace ElleLia.VF.Management.Presentation
                         return;
                     }
                     
-                    foreach (ISettlerAiManager worker1 in p_buildingRefs.Settlers)
+                    foreach (ISettlerAiManager houseSettler in p_buildingRefs.Settlers)
                     {
                         SettlementSummarySettlerReferences settlerRef = _houseDetailsController.Element.AddRuntimeElement().GetComponent<SettlementSummarySettlerReferences>();
-                        SetSettlerEntryValues(worker1, settlerRef);
+                        SetSettlerEntryValues(houseSettler, settlerRef);
                     }
                 }
                 else if (worker)
@@ -721,10 +721,10 @@ namespace ElleLia.VF.Management.Presentation
                         return;
                     }
                     
-                    foreach (ISettlerAiManager worker2 in p_buildingRefs.Settlers)
+                    foreach (ISettlerAiManager workplaceSettler in p_buildingRefs.Settlers)
                     {
                         SettlementSummaryWorkerReferences workerRef = _workplaceDetailsController.Element.AddRuntimeElement().GetComponent<SettlementSummaryWorkerReferences>();
-                        SetWorkerEntryValues(worker2, workerRef);
+                        SetWorkerEntryValues(workplaceSettler, workerRef);
                     }
                 }
                 else if(military)
@@ -770,15 +770,15 @@ namespace ElleLia.VF.Management.Presentation
                 p_refs.Happiness.text = _happinessSceneManager.GetHappinessLevelData(p_settlerManager.Happiness.Value).Name;
             }
             
-            private void SetWarriorEntryValues(WarriorController p_settlerManager, SettlementSummaryWarriorReferences p_refs)
+            private void SetWarriorEntryValues(WarriorController p_warrior, SettlementSummaryWarriorReferences p_refs)
             {
-                p_refs.Name.text = p_settlerManager.Settler.BaseInfo.Name;
+                p_refs.Name.text = p_warrior.Settler.BaseInfo.Name;
                 // Formatted as "level (rank name)".
-                p_refs.Rank.text = $@"{p_settlerManager.Level} ({p_settlerManager.Rank.Name})";
-                p_refs.Health.text = p_settlerManager.Settler.Sickness.State == SicknessState.Healthy ? _healthyText.GetLocalizedString() : p_settlerManager.Settler.Sickness.State == SicknessState.Sick ? _sickText.GetLocalizedString() : _verySickText.GetLocalizedString();
-                p_refs.Attack.text = p_settlerManager.PowerPoints.ToString();
-                p_refs.Defence.text = p_settlerManager.DefencePoints.ToString();
-                p_refs.Salary.text = p_settlerManager.Rank.Wage.ToString();
+                p_refs.Rank.text = $@"{p_warrior.Level} ({p_warrior.Rank.Name})";
+                p_refs.Health.text = p_warrior.Settler.Sickness.State == SicknessState.Healthy ? _healthyText.GetLocalizedString() : p_warrior.Settler.Sickness.State == SicknessState.Sick ? _sickText.GetLocalizedString() : _verySickText.GetLocalizedString();
+                p_refs.Attack.text = p_warrior.PowerPoints.ToString();
+                p_refs.Defence.text = p_warrior.DefencePoints.ToString();
+                p_refs.Salary.text = p_warrior.Rank.Wage.ToString();
             }
 
             private void ShowCropsDetails(byte p_minutes)
