@@ -53,7 +53,7 @@ namespace ElleLia.VF.Management.Presentation
             _verySickText = p_verySickText;
             _sfxCollection = p_sfxCollection;
 
-            _currentCamera = UnityEngine.Camera.main;
+            _currentCamera = Camera.main;
             
             _inputSceneManager = SceneContainer.GetElement<IInputSceneManager>(true);
             // UI input stays enabled only while this subpanel is active.
@@ -65,7 +65,7 @@ namespace ElleLia.VF.Management.Presentation
             _raidsSceneManager = SceneContainer.GetElement<IRaidsSceneManager>(true);
             _ritualsSceneManager = SceneContainer.GetElement<IRitualsSceneManager>(true);
             _settlementAiSceneManager = SceneContainer.GetElement<ISettlementAiSceneManager>(true);
-            _dateTimeManager = SceneContainer.GetElement<DateTime.Logic.IDateTimeSceneManager>(true);
+            _dateTimeManager = SceneContainer.GetElement<IDateTimeSceneManager>(true);
             _settlersSceneManager = SceneContainer.GetElement<ISettlersSceneManager>(true);
 
             _settlementManager = SceneContainer.GetElement<ISettlementSceneManager>(true);
@@ -645,7 +645,7 @@ namespace ElleLia.VF.Management.Presentation
                 
                 // Efficiency is a ratio shown as a percentage with one decimal place: 0.8734
                 // becomes "87.3%".
-                p_buildingReference.WorkEfficiency.text = $"{(float)System.Math.Round(controllable.EfficiencyController.Efficiency * 100, 1)}%";
+                p_buildingReference.WorkEfficiency.text = $"{System.Math.Round(controllable.EfficiencyController.Efficiency * 100, 1)}%";
             }
 
             private void ShowBuildingDetails(SettlementSummaryBuildingReferences p_buildingRefs)
@@ -774,7 +774,7 @@ namespace ElleLia.VF.Management.Presentation
             {
                 p_refs.Name.text = p_warrior.Settler.BaseInfo.Name;
                 // Formatted as "level (rank name)".
-                p_refs.Rank.text = $@"{p_warrior.Level} ({p_warrior.Rank.Name})";
+                p_refs.Rank.text = $"{p_warrior.Level} ({p_warrior.Rank.Name})";
                 p_refs.Health.text = p_warrior.Settler.Sickness.State == SicknessState.Healthy ? _healthyText.GetLocalizedString() : p_warrior.Settler.Sickness.State == SicknessState.Sick ? _sickText.GetLocalizedString() : _verySickText.GetLocalizedString();
                 p_refs.Attack.text = p_warrior.PowerPoints.ToString();
                 p_refs.Defence.text = p_warrior.DefencePoints.ToString();
