@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ElleLia.Core.Input.Logic;
 using ElleLia.Core.Localization.Logic;
-using ElleLia.Core.UI.Logic;
 using ElleLia.Core.UI.Presentation;
 using ElleLia.VF.Agriculture.Logic;
 using ElleLia.VF.Breeding.Logic;

@@ -1,6 +1,5 @@
 // Stand-in for the game's items and inventories: an item with its icon, an amount range, and a
 // lootable object's inventory with the weight it holds.
-using ElleLia.VF.Items.Inventory.Logic;
 using UnityEngine;
 
 namespace ElleLia.VF.Items.Data
